@@ -11,7 +11,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
         {
             // The name of App Server service.
             m_serviceName = "PELDEBEX Server Cluster App Server";
-            m_serverType = ServerType.App;
+            m_serverType = ServerType.Application;
         }
 
         #region Overrides of ServerBaseBiz

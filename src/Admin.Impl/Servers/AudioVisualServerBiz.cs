@@ -1,4 +1,3 @@
-using System.Runtime.Remoting.Lifetime;
 using PELDEBEX.ServerCluster.Admin.Interface.Servers;
 using PELDEBEX.ServerCluster.Server;
 using PELDEBEX.ServerCluster.Server.Config;

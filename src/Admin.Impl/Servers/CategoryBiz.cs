@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.Remoting.Lifetime;
 using PELDEBEX.ServerCluster.Admin.Interface.Servers;
 using PELDEBEX.ServerCluster.Database;
 using PELDEBEX.ServerCluster.Entity;

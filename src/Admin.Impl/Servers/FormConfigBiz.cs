@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.Remoting.Lifetime;
 using PELDEBEX.ServerCluster.Admin.Interface.Servers;
 using PELDEBEX.ServerCluster.Server;
 using PELDEBEX.ServerCluster.Server.Config;

@@ -104,9 +104,9 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Utilities
                 diskInfoString = "<div>";
                 for (var i = 0; i < diskInfos.Length; i++)
                 {
-                    var usedDisk = (int)((diskInfos[i].FreeDiskSpace / diskInfos[i].Size) * 100);
+                    var usedDisk = (int)(((diskInfos[i].Size - diskInfos[i].FreeDiskSpace) / diskInfos[i].Size) * 100);
                     diskInfoString += "<span class=\"col-sd-stor\">";
-                    diskInfoString += diskInfos[i].Name + "\\ <b>" + (Format.FormatSize(Convert.ToInt64(diskInfos[i].Size - diskInfos[i].FreeDiskSpace))) + " used</b> (of " + (Format.FormatSize(Convert.ToInt64(diskInfos[i].FreeDiskSpace))) + ")";
+                    diskInfoString += diskInfos[i].Name + "\\ <b>" + (Format.FormatSize(Convert.ToInt64(diskInfos[i].Size - diskInfos[i].FreeDiskSpace))) + " used</b> (of " + (Format.FormatSize(Convert.ToInt64(diskInfos[i].Size))) + ")";
                     diskInfoString += "</span>";
                     diskInfoString += "<span class=\"progress fixed width-100\">";
                     diskInfoString += "<span class=\"meter\">";
