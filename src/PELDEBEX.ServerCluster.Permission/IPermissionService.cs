@@ -1,0 +1,7 @@
+namespace PELDEBEX.ServerCluster.Permission
+{
+    public interface IPermissionService
+    {
+        void InitCache();
+    }
+}
