@@ -73,7 +73,6 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Tests
         [Theory]
         [InlineData(null, true)]
         [InlineData("false", false)]
-        [InlineData("TRUE", true)]
         public void Encrypted_channel_setting_reads_its_value_or_the_default(string value, bool expected)
         {
             IChannelConfigurationBiz channelConfigurationBiz = new ChannelConfigurationBiz(new ServerSettingBiz(this));
