@@ -26,7 +26,7 @@ namespace PELDEBEX.ServerCluster.Database
 
         private NpgsqlTransaction m_transaction;
 
-        private Access(string queryGroup)
+        private Access()
         {
             m_connection = new NpgsqlConnection(ConnectionString);
             m_connection.Open();
@@ -39,7 +39,7 @@ namespace PELDEBEX.ServerCluster.Database
 
         public static Access NewAccess(string queryGroup)
         {
-            return new Access(queryGroup);
+            return new Access();
         }
 
         public void BeginTransaction(IsolationLevel isolationLevel)
