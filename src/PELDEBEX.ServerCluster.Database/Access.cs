@@ -11,7 +11,7 @@ namespace PELDEBEX.ServerCluster.Database
     }
 
     /// <summary>
-    /// One open connection to the PELDEBEX database, named by its query group.
+    /// One open connection to the PELDEBEX database; the query group it is opened with is only a label.
     /// </summary>
     public class Access : IDisposable
     {
