@@ -40,19 +40,19 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Tests
         }
 
         [Fact]
-        public void Index_status_counts_the_rows_of_each_type_and_leaves_out_types_with_none()
+        public void Index_status_counts_the_active_rows_of_each_type_and_leaves_out_types_with_none()
         {
             var post = Guid.NewGuid();
-            Db.Run("insert into \"Event\" (\"Status\") values ($1), ($1), (1)", (int)ResultType.Event);
+            Db.Run("insert into \"Event\" (\"Status\") values (1), (1), ($1)", (int)ResultType.Event);
             Db.Run("insert into \"News\" (\"PostId\", \"Status\") values ($1, 1)", post);
-            Db.Run("insert into \"Entity\" (\"EntityId\", \"Status\") values ($1, $2)", post, (int)ResultType.News);
+            Db.Run("insert into \"Entity\" (\"EntityId\", \"Status\") values ($1, 1)", post);
             IIndexStatusBiz indexStatusBiz = new IndexStatusBiz();
 
             var statuses = indexStatusBiz.LoadAll();
 
             Assert.Equal(new[] { ResultType.News, ResultType.Event }, statuses.Select(s => s.Type));
             Assert.Equal(new[] { 1, 2 }, statuses.Select(s => s.Total));
-            Assert.Equal(new[] { 1, 1 }, statuses.Select(s => s.Indexed));
+            Assert.Equal(new[] { 1, 2 }, statuses.Select(s => s.Indexed));
             Assert.Equal(2, indexStatusBiz.LoadAllDataTable().Rows.Count);
         }
     }

@@ -65,7 +65,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
 
                         using (var dao = Database.Access.NewAccess(Database.Access.DEFAULT_QUERY_GROUP))
                         {
-                            var total = string.Format(statisticSqL, guidField, (int)e);
+                            var total = string.Format(statisticSqL, guidField, 1);
                             indexStatus.Total = Database.EntityDao.Load<int>(dao, total);
                         }
                         using (var dao = Database.Access.NewAccess(Database.Access.DEFAULT_QUERY_GROUP))
