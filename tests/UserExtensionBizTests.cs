@@ -43,15 +43,20 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Tests
         }
 
         [Fact]
-        public void Update_refuses_an_extension_that_another_user_holds()
+        public void Update_refuses_an_extension_that_another_record_holds()
         {
             m_userExtensionBiz.Save(new UserExtension { UserId = m_ann, Extension = "201" });
             var bobs = new UserExtension { UserId = m_bob, Extension = "301" };
             m_userExtensionBiz.Save(bobs);
             bobs.Extension = "201";
+            var anns = new UserExtension { UserId = m_ann, Extension = "202" };
+            m_userExtensionBiz.Save(anns);
+            anns.Extension = "201";
 
             Assert.Throws<ApplicationException>(() => m_userExtensionBiz.Update(bobs));
             Assert.Equal("301", m_userExtensionBiz.Read(bobs.Id).Extension);
+            Assert.Throws<ApplicationException>(() => m_userExtensionBiz.Update(anns));
+            Assert.Equal("202", m_userExtensionBiz.Read(anns.Id).Extension);
         }
     }
 }
