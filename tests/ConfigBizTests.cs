@@ -41,7 +41,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Tests
         [Theory]
         [InlineData("9", true, "Prefix 9 and Area Code")]
         [InlineData("9", false, "Prefix 9")]
-        [InlineData("", true, ", Area Code")]
+        [InlineData("", true, "Area Code")]
         [InlineData("", false, "None")]
         public void Area_code_rules_table_describes_the_dial_prefix(string dialPrefix, bool includeAreaCodePrefix, string expected)
         {

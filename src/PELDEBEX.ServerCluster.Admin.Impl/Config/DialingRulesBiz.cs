@@ -110,7 +110,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Config
         }
         else if (dialingRules.AreaCodeRules[i].IncludeAreaCodePrefix)
         {
-          row["dialPrefix"] = row["dialPrefix"]?.ToString() + ", Area Code";
+          row["dialPrefix"] = "Area Code";
         }
         else
         {

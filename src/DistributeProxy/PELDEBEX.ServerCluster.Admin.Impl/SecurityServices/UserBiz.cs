@@ -79,7 +79,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.SecurityServices
         private Guid CreateUser(UserLong userLong, bool isAdministrator)
         {
             using Access access = Access.NewAccess(PayloadLoader.DecodeEncryptedString(8898));
-            _createUserLock.AcquireReaderLock(-1);
+            _createUserLock.AcquireWriterLock(-1);
             try
             {
                 IList<UserShort> list = PELDEBEX.ServerCluster.Entity.UserOps.ReadAll(access, includeDisabled: false);
@@ -124,7 +124,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.SecurityServices
         public void Update(UserLong userLong)
         {
             using Access access = Access.NewAccess(PayloadLoader.DecodeEncryptedString(8898));
-            _updateUserLock.AcquireReaderLock(-1);
+            _updateUserLock.AcquireWriterLock(-1);
             try
             {
                 UserLong userLong2 = FindById(userLong.Id);
