@@ -574,66 +574,78 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
 
         private VerifyItem VerifyCustomField(WordPressConfig wordPressConfig, int formId, FormType formType)
         {
-            StringBuilder resultStringBuilder = new StringBuilder();
-            IList<Field> fields = this.GetFields(wordPressConfig, formId);
-            resultStringBuilder.AppendLine($"开始验证是否仅仅存在一个ID 字段");
-            VerifyItem jsonVerifyResult = this.VerifySWFormFieldKey(fields);
-            resultStringBuilder.AppendLine(jsonVerifyResult.Message);
-            resultStringBuilder.AppendLine($"开始验证 别名或者标签名称 字段");
-            VerifyItem verifyAliasOrLabelResult = this.VerifyAliasOrLabel(fields, formType);
-            resultStringBuilder.AppendLine(verifyAliasOrLabelResult.Message);
-            IList<IEntityMeta> customFields;
-            IList<WordPressCustomField> wpCustomFields;
-            if (formType == FormType.ContactCustomField)
+            try
             {
-                customFields = ExtensionDaoFactory.ContactMetas.Select(p => (IEntityMeta)p).ToList();
-                wpCustomFields = this.wordPressContactCustomFieldService.LoadAll(wordPressConfig, new DateTime(2011, 12, 12));
-            }
-            else if (formType == FormType.CompanyCustomField)
-            {
-                customFields = ExtensionDaoFactory.CompanyMetas.Select(p => (IEntityMeta)p).ToList();
-                wpCustomFields = this.wordPressCompanyCustomFieldService.LoadAll(wordPressConfig, new DateTime(2011, 12, 12));
-            }
-            else if (formType == FormType.ProjectCustomField)
-            {
-                customFields = ExtensionDaoFactory.ProjectMetas.Select(p => (IEntityMeta)p).ToList();
-                wpCustomFields = this.wordPressProjectCustomFieldService.LoadAll(wordPressConfig, new DateTime(2011, 12, 12));
-            }
-            else if (formType == FormType.TaskCustomField)
-            {
-                customFields = ExtensionDaoFactory.TaskMetas.Select(p => (IEntityMeta)p).ToList();
-                wpCustomFields = this.wordPressTaskCustomFieldService.LoadAll(wordPressConfig, new DateTime(2011, 12, 12));
-            }
-            else if (formType == FormType.OpportunityCustomField)
-            {
-                customFields = ExtensionDaoFactory.OpportunityMetas.Select(p => (IEntityMeta)p).ToList();
-                wpCustomFields = this.wordPressOpportunityCustomFieldService.LoadAll(wordPressConfig, new DateTime(2011, 12, 12));
-            }
-            else
-            {
-                return null;
-            }
-
-            foreach (IEntityMeta entityMeta in customFields)
-            {
-                VerifyItem verifyItem = this.VerifyCustomFieldIItem(entityMeta, wpCustomFields);
-                verifyAliasOrLabelResult.Valid = verifyAliasOrLabelResult.Valid && verifyItem.Valid;
-                if (!string.IsNullOrWhiteSpace(verifyItem.Message))
+                StringBuilder resultStringBuilder = new StringBuilder();
+                IList<Field> fields = this.GetFields(wordPressConfig, formId);
+                resultStringBuilder.AppendLine($"开始验证是否仅仅存在一个ID 字段");
+                VerifyItem jsonVerifyResult = this.VerifySWFormFieldKey(fields);
+                resultStringBuilder.AppendLine(jsonVerifyResult.Message);
+                resultStringBuilder.AppendLine($"开始验证 别名或者标签名称 字段");
+                VerifyItem verifyAliasOrLabelResult = this.VerifyAliasOrLabel(fields, formType);
+                resultStringBuilder.AppendLine(verifyAliasOrLabelResult.Message);
+                IList<IEntityMeta> customFields;
+                IList<WordPressCustomField> wpCustomFields;
+                if (formType == FormType.ContactCustomField)
                 {
-                    resultStringBuilder.AppendLine(verifyItem.Message);
+                    customFields = ExtensionDaoFactory.ContactMetas.Select(p => (IEntityMeta)p).ToList();
+                    wpCustomFields = this.wordPressContactCustomFieldService.LoadAll(wordPressConfig, new DateTime(2011, 12, 12));
                 }
-            }
+                else if (formType == FormType.CompanyCustomField)
+                {
+                    customFields = ExtensionDaoFactory.CompanyMetas.Select(p => (IEntityMeta)p).ToList();
+                    wpCustomFields = this.wordPressCompanyCustomFieldService.LoadAll(wordPressConfig, new DateTime(2011, 12, 12));
+                }
+                else if (formType == FormType.ProjectCustomField)
+                {
+                    customFields = ExtensionDaoFactory.ProjectMetas.Select(p => (IEntityMeta)p).ToList();
+                    wpCustomFields = this.wordPressProjectCustomFieldService.LoadAll(wordPressConfig, new DateTime(2011, 12, 12));
+                }
+                else if (formType == FormType.TaskCustomField)
+                {
+                    customFields = ExtensionDaoFactory.TaskMetas.Select(p => (IEntityMeta)p).ToList();
+                    wpCustomFields = this.wordPressTaskCustomFieldService.LoadAll(wordPressConfig, new DateTime(2011, 12, 12));
+                }
+                else if (formType == FormType.OpportunityCustomField)
+                {
+                    customFields = ExtensionDaoFactory.OpportunityMetas.Select(p => (IEntityMeta)p).ToList();
+                    wpCustomFields = this.wordPressOpportunityCustomFieldService.LoadAll(wordPressConfig, new DateTime(2011, 12, 12));
+                }
+                else
+                {
+                    return null;
+                }
 
-            if (verifyAliasOrLabelResult.Valid)
-            {
-                resultStringBuilder.AppendLine($"这类自定义字段验证通过。");
-            }
+                foreach (IEntityMeta entityMeta in customFields)
+                {
+                    VerifyItem verifyItem = this.VerifyCustomFieldIItem(entityMeta, wpCustomFields);
+                    verifyAliasOrLabelResult.Valid = verifyAliasOrLabelResult.Valid && verifyItem.Valid;
+                    if (!string.IsNullOrWhiteSpace(verifyItem.Message))
+                    {
+                        resultStringBuilder.AppendLine(verifyItem.Message);
+                    }
+                }
 
-            return new VerifyItem()
+                if (verifyAliasOrLabelResult.Valid)
+                {
+                    resultStringBuilder.AppendLine($"这类自定义字段验证通过。");
+                }
+
+                return new VerifyItem()
+                {
+                    Message = resultStringBuilder.ToString(),
+                    Valid = jsonVerifyResult.Valid && verifyAliasOrLabelResult.Valid
+                };
+            }
+            catch (Exception e)
             {
-                Message = resultStringBuilder.ToString(),
-                Valid = jsonVerifyResult.Valid && verifyAliasOrLabelResult.Valid
-            };
+                ogger.LogError(e,"验证的时候出现异常");
+                return new VerifyItem()
+                {
+                    Message = $"验证{formId} 出现错误,请联系管理员。",
+                    Valid = false
+                };
+            }
         }
 
         private VerifyItem VerifyCustomFieldIItem(IEntityMeta entityMeta, IList<WordPressCustomField> wpCustomFields)
@@ -672,6 +684,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
                     if (entityMeta.DataType == DataType.Enum)
                     {
                         hasTypeError = false;
+                        verifyItem.Valid = false;
                         string metaValues = entityMeta.DataValues?.Aggregate("", (current, value) => current + value);
                         verifyItem.Message =
                             $"错误：该系统自定义字段{entityMeta.Description}中属性是枚举（{metaValues}），但是对应的WP自定义字段类型却是Select,应该使用Radio Buttons 这种保证用户只能选一个值 。WP对应的选项有{ wpCustomField.DataValues}";
