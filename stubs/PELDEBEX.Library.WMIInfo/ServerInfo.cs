@@ -27,7 +27,7 @@ namespace PELDEBEX.Library.WMIInfo
                 .ToList();
         }
 
-        public string GetSystemInfo(string serverName)
+        public string GetSystemInfo(string serverName, string username, string password)
         {
             CheckServer(serverName);
             return $"{Environment.MachineName}: {RuntimeInformation.OSDescription} ({RuntimeInformation.OSArchitecture}), " +

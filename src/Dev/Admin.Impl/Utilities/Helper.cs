@@ -49,7 +49,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Utilities
             try
             {
                 var serverInfo = new ServerInfo();
-                return serverInfo.GetSystemInfo(serverName);
+                return serverInfo.GetSystemInfo(serverName, username, password);
             }
             catch (Exception ex)
             {
