@@ -20,7 +20,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
     /// </summary>
     public class InfoFloMobileVerifyBiz : MarshalByRefObject, IInfoFloMobileVerifyBiz
     {
-        private static readonly ILogger ogger = AppLogger.CreateLogger(MethodBase.GetCurrentMethod()?.DeclaringType);
+        private static readonly ILogger logger = AppLogger.CreateLogger(MethodBase.GetCurrentMethod()?.DeclaringType);
         private readonly IWordPressApiService wordPressApiService;
         private readonly IWordPressCompanyCustomFieldService wordPressCompanyCustomFieldService;
         private readonly IWordPressContactCustomFieldService wordPressContactCustomFieldService;
@@ -588,27 +588,27 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
                 IList<WordPressCustomField> wpCustomFields;
                 if (formType == FormType.ContactCustomField)
                 {
-                    customFields = ExtensionDaoFactory.ContactMetas.Select(p => (IEntityMeta)p).ToList();
+                    customFields = ExtensionDaoFactory.ContactMetas.ToList();
                     wpCustomFields = this.wordPressContactCustomFieldService.LoadAll(wordPressConfig, new DateTime(2011, 12, 12));
                 }
                 else if (formType == FormType.CompanyCustomField)
                 {
-                    customFields = ExtensionDaoFactory.CompanyMetas.Select(p => (IEntityMeta)p).ToList();
+                    customFields = ExtensionDaoFactory.CompanyMetas.ToList();
                     wpCustomFields = this.wordPressCompanyCustomFieldService.LoadAll(wordPressConfig, new DateTime(2011, 12, 12));
                 }
                 else if (formType == FormType.ProjectCustomField)
                 {
-                    customFields = ExtensionDaoFactory.ProjectMetas.Select(p => (IEntityMeta)p).ToList();
+                    customFields = ExtensionDaoFactory.ProjectMetas.ToList();
                     wpCustomFields = this.wordPressProjectCustomFieldService.LoadAll(wordPressConfig, new DateTime(2011, 12, 12));
                 }
                 else if (formType == FormType.TaskCustomField)
                 {
-                    customFields = ExtensionDaoFactory.TaskMetas.Select(p => (IEntityMeta)p).ToList();
+                    customFields = ExtensionDaoFactory.TaskMetas.ToList();
                     wpCustomFields = this.wordPressTaskCustomFieldService.LoadAll(wordPressConfig, new DateTime(2011, 12, 12));
                 }
                 else if (formType == FormType.OpportunityCustomField)
                 {
-                    customFields = ExtensionDaoFactory.OpportunityMetas.Select(p => (IEntityMeta)p).ToList();
+                    customFields = ExtensionDaoFactory.OpportunityMetas.ToList();
                     wpCustomFields = this.wordPressOpportunityCustomFieldService.LoadAll(wordPressConfig, new DateTime(2011, 12, 12));
                 }
                 else
@@ -618,7 +618,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
 
                 foreach (IEntityMeta entityMeta in customFields)
                 {
-                    VerifyItem verifyItem = this.VerifyCustomFieldIItem(entityMeta, wpCustomFields);
+                    VerifyItem verifyItem = this.VerifyCustomFieldItem(entityMeta, wpCustomFields);
                     verifyAliasOrLabelResult.Valid = verifyAliasOrLabelResult.Valid && verifyItem.Valid;
                     if (!string.IsNullOrWhiteSpace(verifyItem.Message))
                     {
@@ -639,7 +639,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
             }
             catch (Exception e)
             {
-                ogger.LogError(e,"验证的时候出现异常");
+                logger.LogError(e,"验证的时候出现异常");
                 return new VerifyItem()
                 {
                     Message = $"验证{formId} 出现错误,请联系管理员。",
@@ -648,7 +648,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
             }
         }
 
-        private VerifyItem VerifyCustomFieldIItem(IEntityMeta entityMeta, IList<WordPressCustomField> wpCustomFields)
+        private VerifyItem VerifyCustomFieldItem(IEntityMeta entityMeta, IList<WordPressCustomField> wpCustomFields)
         {
             VerifyItem verifyItem = new VerifyItem()
             {
@@ -745,7 +745,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
             }
             catch (Exception e)
             {
-                ogger.LogError(e,"验证的时候出现异常");
+                logger.LogError(e,"验证的时候出现异常");
                 return new VerifyItem()
                 {
                     Message = $"验证{formId} 出现错误,请联系管理员。",
@@ -794,7 +794,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
         private VerifyItem VerifySWFormFieldKey(IList<Field> fields)
         {
             Dictionary<string, string> keyValuePairs = new Dictionary<string, string>();
-            StringBuilder resultStringBBuilder = new StringBuilder();
+            StringBuilder resultStringBuilder = new StringBuilder();
             VerifyItem verifyItemResult = new VerifyItem()
             {
                 Valid = true
@@ -806,7 +806,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
                 {
                     if (keyValuePairs.TryGetValue(label, out string nodeValue))
                     {
-                        resultStringBBuilder.AppendLine($"{nodeValue} 和 {label} 重复值有{field.Id}");
+                        resultStringBuilder.AppendLine($"{nodeValue} 和 {label} 重复值有{field.Id}");
                         verifyItemResult.Valid = false;
                     }
                     else
@@ -821,7 +821,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
                         string id = $"{label}---{input.GetValueFrom("label")}";
                         if (keyValuePairs.ContainsKey(id))
                         {
-                            resultStringBBuilder.AppendLine(id);
+                            resultStringBuilder.AppendLine(id);
                             verifyItemResult.Valid = false;
                         }
                         else
@@ -832,7 +832,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
                 }
             }
 
-            verifyItemResult.Message = resultStringBBuilder.Length == 0 ? $"检验通过，不存在重复的处理。" : resultStringBBuilder.ToString();
+            verifyItemResult.Message = resultStringBuilder.Length == 0 ? $"检验通过，不存在重复的处理。" : resultStringBuilder.ToString();
             return verifyItemResult;
         }
 
@@ -849,7 +849,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
                                           Label = p.GetValueFrom("label").ToLower(),
                                           AdminLabel = p.GetValueFrom("adminLabel").ToLower(),
                                           Inputs = string.IsNullOrWhiteSpace(p.GetValueFrom("inputs"))
-                                              ? (IList<string>)null
+                                              ? null
                                               : p.GetValueFrom("inputs").AsValuesCollection().ToList(),
                                           Id = p.GetValueFrom("id"),
                                       })
