@@ -27,8 +27,8 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.SecurityServices
 
         public void Update(UserExtension userExtension)
         {
-            UserExtension userExtension2 = UserExtensionOps.Read(userExtension.UserId, userExtension.Extension);
-            if (userExtension2 != null && userExtension2.Id != userExtension.Id)
+            UserExtension existingExtension = UserExtensionOps.Read(userExtension.UserId, userExtension.Extension);
+            if (existingExtension != null && existingExtension.Id != userExtension.Id)
             {
                 throw new ApplicationException(PayloadLoader.DecodeEncryptedString(9620));
             }

@@ -79,11 +79,11 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.SecurityServices
         private Guid CreateUser(UserLong userLong, bool isAdministrator)
         {
             using Access access = Access.NewAccess(PayloadLoader.DecodeEncryptedString(8898));
-            _createUserLock.AcquireWriterLock(-1);
+            _createUserLock.AcquireWriterLock(Timeout.Infinite);
             try
             {
-                IList<UserShort> list = PELDEBEX.ServerCluster.Entity.UserOps.ReadAll(access, includeDisabled: false);
-                if (isAdministrator && list.Count > 0)
+                IList<UserShort> users = PELDEBEX.ServerCluster.Entity.UserOps.ReadAll(access, includeDisabled: false);
+                if (isAdministrator && users.Count > 0)
                 {
                     return Guid.Empty;
                 }
@@ -91,7 +91,7 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.SecurityServices
                 {
                     return Guid.Empty;
                 }
-                if (!_licenseProxy.ValidateUserLimit(list.Count))
+                if (!_licenseProxy.ValidateUserLimit(users.Count))
                 {
                     if (isAdministrator)
                     {
@@ -103,13 +103,13 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.SecurityServices
                 {
                     throw new UserCreateException(PayloadLoader.DecodeEncryptedString(9224) + userLong.EmailAddress + PayloadLoader.DecodeEncryptedString(5034));
                 }
-                _createUserLock.UpgradeToWriterLock(-1);
+                _createUserLock.UpgradeToWriterLock(Timeout.Infinite);
                 access.BeginTransaction(PELDEBEX.ServerCluster.Database.IsolationLevel.RepeatableRead);
-                Guid guid = PELDEBEX.ServerCluster.Client.UserOps.Insert(access, userLong);
-                CreateUserLicense(guid);
+                Guid userId = PELDEBEX.ServerCluster.Client.UserOps.Insert(access, userLong);
+                CreateUserLicense(userId);
                 access.CommitTransaction();
                 _permissionService.InitCache();
-                return guid;
+                return userId;
             }
             catch (UserCreateException ex)
             {
@@ -124,11 +124,11 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.SecurityServices
         public void Update(UserLong userLong)
         {
             using Access access = Access.NewAccess(PayloadLoader.DecodeEncryptedString(8898));
-            _updateUserLock.AcquireWriterLock(-1);
+            _updateUserLock.AcquireWriterLock(Timeout.Infinite);
             try
             {
-                UserLong userLong2 = FindById(userLong.Id);
-                if (CheckIfEmailAddressChanged(userLong2.EmailAddress, userLong.EmailAddress))
+                UserLong storedUser = FindById(userLong.Id);
+                if (CheckIfEmailAddressChanged(storedUser.EmailAddress, userLong.EmailAddress))
                 {
                     UserShort user = PELDEBEX.ServerCluster.Entity.UserOps.UserFromEmailAddress(access, userLong.EmailAddress);
                     if (user != null)
@@ -136,24 +136,24 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.SecurityServices
                         throw new UserCreateException(string.Format(PayloadLoader.DecodeEncryptedString(9394), user.Id));
                     }
                     userLong.IsRemoved = false;
-                    _updateUserLock.UpgradeToWriterLock(-1);
+                    _updateUserLock.UpgradeToWriterLock(Timeout.Infinite);
                     PELDEBEX.ServerCluster.Client.UserOps.Update(access, userLong);
                 }
                 else
                 {
-                    _updateUserLock.UpgradeToWriterLock(-1);
+                    _updateUserLock.UpgradeToWriterLock(Timeout.Infinite);
                     userLong.IsRemoved = false;
                     PELDEBEX.ServerCluster.Client.UserOps.Update(access, userLong);
                 }
-                if (userLong2.IsEnabled && !userLong.IsEnabled)
+                if (storedUser.IsEnabled && !userLong.IsEnabled)
                 {
                     SessionOps.DeleteByUserId(access, userLong.Id);
                     _clientLicenseService.DeleteByUserId(userLong.Id);
-                    IList<AccountBase> list = _accountAggregateService.LoadAll(userLong.Id, returnAll: false);
-                    PELDEBEX.ServerCluster.Object.UpdateBag<AccountBase> updateBag = new PELDEBEX.ServerCluster.Object.UpdateBag<AccountBase>(list);
-                    for (int i = 0; i < list.Count; i++)
+                    IList<AccountBase> accounts = _accountAggregateService.LoadAll(userLong.Id, returnAll: false);
+                    PELDEBEX.ServerCluster.Object.UpdateBag<AccountBase> updateBag = new PELDEBEX.ServerCluster.Object.UpdateBag<AccountBase>(accounts);
+                    for (int i = 0; i < accounts.Count; i++)
                     {
-                        AccountBase accountBase = list[i];
+                        AccountBase accountBase = accounts[i];
                         if (accountBase.Enabled)
                         {
                             accountBase.Enabled = false;
@@ -162,20 +162,20 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.SecurityServices
                     }
                     _ = _accountAggregateService.Update(updateBag);
                 }
-                else if (!userLong2.IsEnabled && userLong.IsEnabled)
+                else if (!storedUser.IsEnabled && userLong.IsEnabled)
                 {
-                    IList<AccountBase> list2 = _accountAggregateService.LoadAll(userLong.Id, returnAll: true);
-                    PELDEBEX.ServerCluster.Object.UpdateBag<AccountBase> updateBag2 = new PELDEBEX.ServerCluster.Object.UpdateBag<AccountBase>(list2);
-                    for (int j = 0; j < list2.Count; j++)
+                    IList<AccountBase> accounts = _accountAggregateService.LoadAll(userLong.Id, returnAll: true);
+                    PELDEBEX.ServerCluster.Object.UpdateBag<AccountBase> updateBag = new PELDEBEX.ServerCluster.Object.UpdateBag<AccountBase>(accounts);
+                    for (int j = 0; j < accounts.Count; j++)
                     {
-                        AccountBase accountBase2 = list2[j];
-                        if (!accountBase2.Enabled)
+                        AccountBase accountBase = accounts[j];
+                        if (!accountBase.Enabled)
                         {
-                            accountBase2.Enabled = true;
-                            updateBag2.Update(accountBase2);
+                            accountBase.Enabled = true;
+                            updateBag.Update(accountBase);
                         }
                     }
-                    _ = _accountAggregateService.Update(updateBag2);
+                    _ = _accountAggregateService.Update(updateBag);
                 }
                 _permissionService.InitCache();
             }
@@ -221,15 +221,15 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.SecurityServices
                 UserId = userId
             };
             LicenseFileItem licenseFileItem = _licenseProxy.GetLicenseFileItem();
-            List<ClientFeatureType> list = new List<ClientFeatureType>();
-            foreach (ClientFeatureLong clientFeatureLongList in _clientAccessLicenseManager.GetClientFeatureLongList())
+            List<ClientFeatureType> clientFeatureTypes = new List<ClientFeatureType>();
+            foreach (ClientFeatureLong clientFeatureLong in _clientAccessLicenseManager.GetClientFeatureLongList())
             {
-                if (clientFeatureLongList.Available > 0 && clientFeatureLongList.Type != ClientFeatureType.DefaultCAL)
+                if (clientFeatureLong.Available > 0 && clientFeatureLong.Type != ClientFeatureType.DefaultCAL)
                 {
-                    list.Add(clientFeatureLongList.Type);
+                    clientFeatureTypes.Add(clientFeatureLong.Type);
                 }
             }
-            ClientLicense clientLicense = new ClientLicense(licenseFileItem, list);
+            ClientLicense clientLicense = new ClientLicense(licenseFileItem, clientFeatureTypes);
             userLicense.ClientLicense = clientLicense;
             _clientLicenseService.Save(userLicense);
         }
