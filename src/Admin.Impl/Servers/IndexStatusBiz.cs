@@ -38,15 +38,15 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
                         {
                             guidField = e.ToString();
                         }
-                        string statisticSqL;
+                        string statisticSql;
                         if (e == ResultType.News || e == ResultType.Docment)
                         {
-                            statisticSqL =
+                            statisticSql =
                                 @"select count(i.*) from ""{0}"" i inner join ""Entity"" c on i.""PostId"" = c.""EntityId"" and c.""Status"" ={1}";
                         }
                         else
                         {
-                            statisticSqL = @"select count(*) from ""{0}"" where ""Status"" ={1}";
+                            statisticSql = @"select count(*) from ""{0}"" where ""Status"" ={1}";
                         }
                         string sql;
                         if (e == ResultType.Category || e == ResultType.News || e == ResultType.Event || e == ResultType.Docment
@@ -65,13 +65,12 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
 
                         using (var dao = Database.Access.NewAccess(Database.Access.DEFAULT_QUERY_GROUP))
                         {
-                            var total = string.Format(statisticSqL, guidField, 1);
+                            var total = string.Format(statisticSql, guidField, 1);
                             indexStatus.Total = Database.EntityDao.Load<int>(dao, total);
                         }
                         using (var dao = Database.Access.NewAccess(Database.Access.DEFAULT_QUERY_GROUP))
                         {
-                            string resultSql = sql;
-                            indexStatus.Indexed = Database.EntityDao.Load<int>(dao, resultSql);
+                            indexStatus.Indexed = Database.EntityDao.Load<int>(dao, sql);
                         }
 
                         return indexStatus;

@@ -27,8 +27,8 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
             {
                 PELDEBEX.ServerCluster.Server.Config.IApplicationServerDB applicationServerDB = (PELDEBEX.ServerCluster.Server.Config.IApplicationServerDB)GetServerConfig(serverType);
                 applicationServerDB.Config.HttpPort = httpPort;
-                ((PELDEBEX.ServerCluster.Server.Config.IServerConfigDB)applicationServerDB).ConfigBase.TcpPort = tcpPort;
-                ((PELDEBEX.ServerCluster.Server.Config.IServerConfigDB)applicationServerDB).SaveConfig();
+                applicationServerDB.ConfigBase.TcpPort = tcpPort;
+                applicationServerDB.SaveConfig();
             }
             else
             {
@@ -41,12 +41,12 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.Servers
         private ServerConfigLong[] GetServerLongLists()
         {
             PELDEBEX.ServerCluster.Server.Config.IServerShort[] allServers = _configurationManager.GetAllServers();
-            ServerConfigLong[] array = new ServerConfigLong[allServers.Length];
+            ServerConfigLong[] serverConfigs = new ServerConfigLong[allServers.Length];
             for (int i = 0; i < allServers.Length; i++)
             {
-                array[i] = new ServerConfigLong(allServers[i]);
+                serverConfigs[i] = new ServerConfigLong(allServers[i]);
             }
-            return array;
+            return serverConfigs;
         }
 
         private PELDEBEX.ServerCluster.Server.Config.IServerConfigDB GetServerConfig(ServerType serverType)
