@@ -61,20 +61,20 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.LicenseManagement
             LicenseFileItem licenseFileItem = this.licenseProxy.GetLicenseFileItem();
             Dictionary<ClientFeatureType, ClientFeatureLong> clientFeatureLongs = new Dictionary<ClientFeatureType, ClientFeatureLong>();
 
-            foreach (var features in licenseFileItem.ClientFeatures)
+            foreach (var clientFeature in licenseFileItem.ClientFeatures)
             {
-                ClientFeatureType feature = features.Type;
+                ClientFeatureType feature = clientFeature.Type;
 
                 if (!clientFeatureTypes.Contains(feature))
                 {
-                    ClientFeatureLong tempFeatures = new ClientFeatureLong
+                    ClientFeatureLong clientFeatureLong = new ClientFeatureLong
                     {
                         Type = feature,
-                        Total = features.LicenseCount,
-                        Available = features.LicenseCount
+                        Total = clientFeature.LicenseCount,
+                        Available = clientFeature.LicenseCount
                     };
 
-                    clientFeatureLongs.Add(feature, tempFeatures);
+                    clientFeatureLongs.Add(feature, clientFeatureLong);
                 }
             }
 
@@ -84,9 +84,9 @@ namespace PELDEBEX.ServerCluster.Admin.Impl.LicenseManagement
             {
                 foreach (var feature in userLicense.ClientLicense.ClientFeatureTypes)
                 {
-                    if (clientFeatureLongs.TryGetValue(feature, out var voiceLongFeature))
+                    if (clientFeatureLongs.TryGetValue(feature, out var clientFeatureLong))
                     {
-                        voiceLongFeature.Available--;
+                        clientFeatureLong.Available--;
                     }
                 }
             }
