@@ -1,5 +1,3 @@
-using System;
-
 namespace PELDEBEX.ServerCluster.Admin.Impl.Config
 {
   using System;
